@@ -1,0 +1,49 @@
+using UnityEngine;
+using AnimationOrTween;
+
+namespace AnimationOrTween
+{
+public enum Trigger
+{
+OnClick,
+OnHover,
+OnPress,
+OnHoverTrue,
+OnHoverFalse,
+OnPressTrue,
+OnPressFalse,
+OnActivate,
+OnActivateTrue,
+OnActivateFalse,
+OnDoubleClick,
+OnSelect,
+OnSelectTrue,
+OnSelectFalse,
+}
+
+public enum Direction
+{
+/// <summary>
+/// Values are signs: -1 plays backward, 1 forward, 0 flips the current direction.
+/// </summary>
+Reverse = -1,
+Toggle = 0,
+Forward = 1,
+}
+
+public enum EnableCondition
+{
+DoNothing = 0,
+EnableThenPlay = 1,
+}
+
+public enum DisableCondition
+{
+/// <summary>
+/// Signs match Direction: disable after the reverse or forward play ends.
+/// </summary>
+DisableAfterReverse = -1,
+DoNotDisable = 0,
+DisableAfterForward = 1,
+}
+}
