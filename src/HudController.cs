@@ -67,15 +67,15 @@ public class HudController : MonoBehaviour {
 
 	void NextMission(){
 		// Caps the mission at 5; from mission 5 this reloads mission 5.
-		if(MainMenuController.missionNo <= 4){
-			MainMenuController.missionNo += 1;
-			PlayerPrefs.SetInt("Mission",MainMenuController.missionNo);
+		if(NguiMainContorller.missionNo <= 4){
+			NguiMainContorller.missionNo += 1;
+			PlayerPrefs.SetInt("Mission",NguiMainContorller.missionNo);
 		}
 		Application.LoadLevel("Hud");
 	}
 
 	void FindMissionTargets(){
-		switch (MainMenuController.missionNo) {
+		switch (NguiMainContorller.missionNo) {
 		case 1 :
 			MissionTarget = 3;
 			time = 50f;
@@ -112,7 +112,7 @@ public class HudController : MonoBehaviour {
 
 	void LoadGameData(){
 
-		switch (MainMenuController.missionNo) {
+		switch (NguiMainContorller.missionNo) {
 		case 1 :
 			// Each mission's array needs at least target + 2 entries, for example 5 for mission 1.
 			for (int i=4;i>=0;i--){ Mission1Enemies[i].SetActive(true);}
@@ -151,8 +151,10 @@ public class HudController : MonoBehaviour {
 			hudPannel.SetActive(false);
 		}
 
-		// This loss check runs before the win check below, so if the last bullet lands the final
-		// headshot, the loss is recorded first and the win never sets.
+		// The count must equal the target exactly; overshooting it does not win.
+		if (MissionTarget == TotalHeadShots && pauseBool == false && gameOverBool == false)
+			gameWinBool = true;
+
 		if (Gun.totalBullets <= 0 && gameWinBool == false && pauseBool == false && gameOverBool == false) {
 			gameOverBool = true;
 			pauseBool = true;
@@ -162,8 +164,8 @@ public class HudController : MonoBehaviour {
 			
 		}
 
-		// The win panel appears one frame after gameWinBool is set, and only if the timer counted
-		// down at least one frame, since gameWinStopBool is set only there.
+		// The win panel appears only if the timer counted down at least one frame, since
+		// gameWinStopBool is set only there.
 		if (gameWinBool == true && gameWinStopBool == true) {
 			gameLosepannel.SetActive(false);
 			pausePannel.SetActive(false);
@@ -171,9 +173,6 @@ public class HudController : MonoBehaviour {
 			gameWinpannel.SetActive(true);
 		}
 
-		// The count must equal the target exactly; overshooting it does not win.
-		if (MissionTarget == TotalHeadShots && pauseBool == false && gameOverBool == false)
-			gameWinBool = true;
 
 
 

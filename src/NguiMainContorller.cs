@@ -18,6 +18,7 @@ public UISlider Music;
 
 
 public static float MusicVal;
+public static int missionNo;
 
 
 	// Use this for initialization
@@ -30,6 +31,10 @@ public static float MusicVal;
 	if (!PlayerPrefs.HasKey ("MusicStatus")) {
 			PlayerPrefs.SetInt("MusicStatus", 1);
 		} 
+	if (!PlayerPrefs.HasKey ("Mission")) {
+			PlayerPrefs.SetInt("Mission", 1);
+		}
+	missionNo = PlayerPrefs.GetInt("Mission");
 	   
 	   if(PlayerPrefs.GetInt("MusicStatus")==0) {
 		AudioOff();
