@@ -78,7 +78,7 @@ public static class Engine {
 	static List<(float at, Action run)> timers = new List<(float, Action)>();
 	static HashSet<(Component, Component)> contacts = new HashSet<(Component, Component)>();
 
-	public static object Call (object o, string method) =>
+	internal static object Call (object o, string method) =>
 		o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(o, BindingFlags.DoNotWrapExceptions, null, null, null);
 	internal static void After (float seconds, Action run) { timers.Add((Time.time + seconds, run)); }
 	internal static void Resume (IEnumerator e) {
