@@ -50,7 +50,7 @@ public class GameObject : Object {
 
 public class Component : Object {
 	public GameObject gameObject;
-	public override string name { get => gameObject.name; set => gameObject.name = value; }
+	public override string name => gameObject.name;
 	public Transform transform => gameObject.transform;
 	public T GetComponent<T> () => gameObject.GetComponent<T>();
 }
