@@ -9,8 +9,7 @@ public class moveBullet : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	// Force is added every frame along world forward, not the bullet's facing, so speed keeps
-	// growing with frame rate.
-	GetComponent<Rigidbody>().AddForce (Vector3.forward * 10f);
+	// Keeps the bullet at a steady speed along its own facing, whatever the frame rate.
+	GetComponent<Rigidbody>().velocity = transform.forward * 10f;
 	}
 }

@@ -218,7 +218,6 @@ public class Animator : Component {
 
 public class Rigidbody : Component {
 	public Vector3 velocity;
-	public void AddForce (Vector3 force) { velocity += force * Time.deltaTime; }
 }
 
 public class Collider : Component {

@@ -191,15 +191,18 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void TheEnemyBulletFliesAlongWorldForwardFasterEachFrame () {
+	public void TheEnemyBulletFliesAlongItsFacingAtASteadySpeed () {
 		Hud(1);
 		var bullet = Find("Bullet").transform;
+		bullet.rotation = Quaternion.LookRotation(new Vector3(1, 0, 0));
+		Play("wait 0.2");
 		var start = bullet.position;
 		Play("wait 0.2");
 		var middle = bullet.position;
 		Play("wait 0.2");
-		Assert.True(bullet.position.z - middle.z > middle.z - start.z && middle.z > start.z);
-		Assert.Equal((start.x, start.y), (bullet.position.x, bullet.position.y));
+		Assert.Equal(2f, middle.x - start.x, 3);
+		Assert.Equal(2f, bullet.position.x - middle.x, 3);
+		Assert.Equal((start.y, start.z), (bullet.position.y, bullet.position.z));
 	}
 
 	[Fact]
