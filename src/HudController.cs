@@ -139,7 +139,7 @@ public class HudController : MonoBehaviour {
 		if(time > 0 && pauseBool == false && gameOverBool == false && gameWinBool == false){
 			time -= Time.deltaTime;
 			// Shows the whole seconds left, for example 49.7 shows as "49".
-			timeLbl.text = string.Empty+ Mathf.FloorToInt(time);
+			timeLbl.text = Mathf.FloorToInt(time).ToString();
 
 			gameWinStopBool = true;
 		}
